@@ -225,7 +225,7 @@ namespace Google.Draroro.Service.RuntimeSettings
                 using var _ = Lock.On(RuntimeSettingsLock);
                 // This compares protobuf messages, which check by value, so an equal new instance
                 // does not cause a save.
-                if (State.DisplaySize != value)
+                if (!Equals(State.DisplaySize, value))
                 {
                     _mutableStateObservable.Mutate(state =>
                     {
@@ -327,7 +327,7 @@ namespace Google.Draroro.Service.RuntimeSettings
             set
             {
                 using var _ = Lock.On(RuntimeSettingsLock);
-                if (State.DeveloperModeState != value)
+                if (!Equals(State.DeveloperModeState, value))
                 {
                     _mutableStateObservable.Mutate(state =>
                     {
